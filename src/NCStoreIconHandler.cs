@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class NCStoreIconHandler : MonoBehaviour
+{
+	private Animator anim;
+	private SpriteRenderer sprite;
+
+	// Use this for initialization
+	void Start ()
+	{
+		anim = GetComponent<Animator>();
+	}
+	
+	public void playIconDepressed()
+	{
+		anim.Play("NCButtonAdsIconDepressed");
+	}
+	
+	/// <summary>
+	/// Reached by name (e.g. an animation event). It returns the icon to its resting animation.
+	/// </summary>
+	private void iconDepressedCompleted()
+	{
+		anim.Play("NCButtonAdsIcon");
+	}
+}
