@@ -489,7 +489,7 @@ public class MainCharHandler : MonoBehaviour
 		if (!bMouthPenalty && bMouthOpen)
 		{
 			animHandler.playAnim("ChopsQuickClose");
-			audioSource.clip = sfxOpenMouth;
+			audioSource.clip = sfxCloseMouth;
 			audioSource.Play();
 		}
 		

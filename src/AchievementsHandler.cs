@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AchievementsHandler : PortalButtonHandler
+{
+	public void showAchievements()
+	{
+		playButtonTap();
+		Social.ShowAchievementsUI();
+	}
+}

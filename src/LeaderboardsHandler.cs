@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LeaderboardsHandler : PortalButtonHandler
+{
+	public void showLeaderboards()
+	{
+		playButtonTap();
+		Social.ShowLeaderboardUI();
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LootsieAchievementsHandler : PortalButtonHandler
+{
+	public void showLootsieAchievements()
+	{
+		playButtonTap();
+		Lootsie.showAchievementsPage();
+	}
+}

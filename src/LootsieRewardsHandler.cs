@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LootsieRewardsHandler : PortalButtonHandler
+{
+	public void showLootsieRewards()
+	{
+		playButtonTap();
+		Lootsie.showRewardsPage();
+	}
+}
