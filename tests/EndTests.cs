@@ -115,8 +115,13 @@ public class EndTests
 		Assert.True(NCStoreHandler.bAdsRemoved);
 		Assert.False(Advertisement.isInitialized);
 		Assert.DoesNotContain("Chartboost", next.Output);
+		Market.bPays = false;
+		next.Do("click AdsButton");
+		Assert.False(NCStoreHandler.bAdsRemoved);
+		Assert.False(next.Saved.bAdsRemoved);
 		Market.bPays = true;
 		next.Do("click AdsButton");
+		Assert.True(next.Saved.bAdsRemoved);
 		Market.Refund("removeads");
 		Assert.False(NCStoreHandler.bAdsRemoved);
 		Assert.False(next.Saved.bAdsRemoved);
