@@ -6,8 +6,6 @@ namespace UnityEngine.Advertisements
 {
 	public enum ShowResult
 	{
-		Failed,
-		Skipped,
 		Finished
 	}
 
@@ -21,11 +19,7 @@ namespace UnityEngine.Advertisements
 	{
 		public enum DebugLevel
 		{
-			None,
-			Error,
-			Warning,
-			Info,
-			Debug
+			None
 		}
 
 		public static bool isSupported => true;

@@ -144,7 +144,6 @@ namespace UnityEngine
 
 	public enum ForceMode2D
 	{
-		Force,
 		Impulse
 	}
 
@@ -156,8 +155,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
-			float seconds = mode == ForceMode2D.Impulse ? 1f : 1f / Engine.framesPerSecond;
-			velocity = new Vector2(velocity.x + force.x * seconds / mass, velocity.y + force.y * seconds / mass);
+			velocity = new Vector2(velocity.x + force.x / mass, velocity.y + force.y / mass);
 		}
 
 		internal void Fall(float deltaTime)
