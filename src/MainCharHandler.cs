@@ -170,6 +170,7 @@ public class MainCharHandler : MonoBehaviour
 		scoreHandler.updateCheckpoint(curScore, checkpoint);
 		spawnObjects.setFirstCheckpoint(checkpoint);
 		badItemsEaten = 0;
+		animHandler.setBadItemsEaten(badItemsEaten);
 		
 		setGameOver(false);
 		
@@ -542,6 +543,7 @@ public class MainCharHandler : MonoBehaviour
 			shadowHandler.playChopsShadowBombHit();
 			
 			badItemsEaten++;
+			animHandler.setBadItemsEaten(badItemsEaten);
 			
 			if (badItemsEaten == 1 || badItemsEaten == 2)
 			{

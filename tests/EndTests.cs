@@ -47,7 +47,8 @@ public class EndTests
 		Assert.False(MainCharHandler.bELH);
 		play.Start();
 		Assert.Equal("0", Play.Text("TotalScore"));
-		play.Do("wait 1");
+		play.Do("down", "wait 0.5", "up", "wait 0.5");
+		Assert.Equal("ChopsClosed", Play.State("Chops"));
 		Assert.Equal("NCTitleHidden", Play.State("Title"));
 		Assert.True(Play.Get<SpriteRenderer>("Chops").enabled);
 		play.ToGameOver();

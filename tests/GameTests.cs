@@ -108,6 +108,9 @@ public class GameTests
 		Assert.True(play.Until(() => Play.Total > total, 5, false));
 		Assert.True(play.Until(() => Play.State("BombMissIcon2") == "NCBombMissAppear", 60, false));
 		Assert.Equal("NCCameraBombShake", Play.State("Camera"));
+		Assert.True(play.Until(() => Play.State("Chops") == "ChopsBelch", 30));
+		play.Do("wait 0.5", "up", "wait 0.5");
+		Assert.Equal("ChopsClosedNeutral", Play.State("Chops"));
 		play.ToGameOver();
 		Assert.Equal("NCBombMissAppear", Play.State("BombMissIcon3"));
 		Assert.Equal("ELHGameOver", Play.State("ELHSign"));
