@@ -1,6 +1,7 @@
 // The start's scene, as the Unity player would load it: the game objects and their components, the
 // inspector's wiring, the prefabs, blank placeholder clips and textures, and the animation clips.
 using System;
+using System.IO;
 using UnityEngine;
 
 public static class GameScene
@@ -12,7 +13,8 @@ public static class GameScene
 	public static void Load(string dataFolder)
 	{
 		Engine.Reset();
-		Application.persistentDataPath = dataFolder;
+		// Unity's data folder always exists; a folder given to the player is made if it doesn't.
+		Application.persistentDataPath = Directory.CreateDirectory(dataFolder).FullName;
 		MainCharHandler.bELH = false;
 		MainCharHandler.highScore = 0;
 		MainCharHandler.highCombo = 0;
