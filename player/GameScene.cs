@@ -8,7 +8,7 @@ public static class GameScene
 {
 	/// <summary>
 	/// A new start of the program on the data folder: the scripts' statics as a new process has
-	/// them, then the scene, loaded.
+	/// them, then the scene, loaded, and its first frame run, as Unity runs it before any input.
 	/// </summary>
 	public static void Load(string dataFolder)
 	{
@@ -25,6 +25,7 @@ public static class GameScene
 		GameObject chops = Build();
 		Clips(chops);
 		Engine.Load();
+		Engine.Frame();
 	}
 
 	private static AudioClip Sound(string name)

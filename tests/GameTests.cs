@@ -24,6 +24,7 @@ public class GameTests
 	public void TapOnTheTitleStartsAGame()
 	{
 		using Play play = new Play();
+		play.Do("click AchievementsButton", "click AdsButton");
 		play.Start();
 		play.Do("wait 2.5");
 		Assert.Equal("NCTitleHidden", Play.State("Title"));
