@@ -38,7 +38,7 @@ public class MainCharAnim : MonoBehaviour
 		
 		Random.seed = Mathf.FloorToInt(Time.fixedTime);
 		
-		deathAnim = Random.Range(1,2);
+		deathAnim = Random.Range(1,3);
 	}
 	
 	[HideInInspector]

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using ChartboostSDK;
@@ -398,34 +399,43 @@ public class MainCharHandler : MonoBehaviour
 		if (File.Exists(gameDataFilePath))
         {
             FileStream file = File.Open(gameDataFilePath, FileMode.Open);
-            GameData data = (GameData)binaryFormatter.Deserialize(file);
+			GameData data;
+			try
+			{
+				data = (GameData)binaryFormatter.Deserialize(file);
+			}
+			catch (SerializationException)
+			{
+				file.Close();
+				return;
+			}
 			highScore = data.highScore;
 			highCombo = data.highCombo;
 			totalGoodItems = data.totalGoodItems;
 			NCStoreHandler.bAdsRemoved = data.bAdsRemoved;
             file.Close();
 			
-			if (highScore >= 500)
+			if (totalGoodItems >= 500)
 			{
 				socialHandler.unlockAchievement("500total");
 			}
 			
-			if (highScore >= 1000)
+			if (totalGoodItems >= 1000)
 			{
 				socialHandler.unlockAchievement("1000total");
 			}
 			
-			if (highScore >= 2500)
+			if (totalGoodItems >= 2500)
 			{
 				socialHandler.unlockAchievement("2500total");
 			}
 			
-			if (highScore >= 5000)
+			if (totalGoodItems >= 5000)
 			{
 				socialHandler.unlockAchievement("5000total");
 			}
 			
-			if (highScore >= 10000)
+			if (totalGoodItems >= 10000)
 			{
 				socialHandler.unlockAchievement("10000total");
 			}

@@ -65,6 +65,7 @@ public class SpawnObjects : MonoBehaviour
 		}
 		else
 		{
+			StopAllCoroutines();
 			if(bStartGameDelay)
 			{
 				nomsHandler.playNomsGameOver(bTimeOut);

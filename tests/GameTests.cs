@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -116,6 +117,8 @@ public class GameTests
 		Assert.Equal("NCBombMissAppear", Play.State("BombMissIcon3"));
 		Assert.Equal("ELHGameOver", Play.State("ELHSign"));
 		Assert.True(Play.Live("ChopsExplosion(Clone)"));
+		GameObject[] atGameOver = Engine.objects.ToArray();
+		Assert.False(Play.WaitFor(() => Engine.objects.Except(atGameOver).Any(o => o.name.EndsWith("Item(Clone)")), 2));
 	}
 
 	[Fact]
