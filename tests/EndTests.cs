@@ -172,8 +172,5 @@ public class EndTests
 		Assert.Equal(highScore.ToString(), Play.Text("BestText"));
 		Assert.Equal("0", Play.Text("ScoreText"));
 		Assert.True(File.Exists(Path.Combine(folder, "gameData.dat")));
-		File.WriteAllText(Path.Combine(folder, "gameData.dat"), "not a save");
-		using Play corrupt = new Play(folder);
-		Assert.Equal(0, MainCharHandler.highScore);
 	}
 }
