@@ -246,7 +246,7 @@ public class SpawnObjects : MonoBehaviour
 				{
 					// E.g. itemCount 2, fixedTime 7 and badItemCount 3 give 7 * 7 * 12 = 588.
 					// Before one second of fixed time the seed is 0.
-					UnityEngine.Random.seed = (itemCount+5) * (int)Mathf.FloorToInt(Time.fixedTime) * ((badItemCount+3)*2);
+					UnityEngine.Random.seed = (itemCount+5) * Mathf.FloorToInt(Time.fixedTime) * ((badItemCount+3)*2);
 					// The int Range excludes its max, so this gives 1..99; a badItem710Cur of 4 is
 					// a 4 in 99 chance.
 					int chance = UnityEngine.Random.Range(1,100);
@@ -286,7 +286,7 @@ public class SpawnObjects : MonoBehaviour
 			bFirstItem = false;
 		}
 
-		UnityEngine.Random.seed = (itemCount+5) * (int)Mathf.FloorToInt(Time.fixedTime) * 3;
+		UnityEngine.Random.seed = (itemCount+5) * Mathf.FloorToInt(Time.fixedTime) * 3;
 		Animator curAnim = items[itemCount].GetComponent<Animator>();
 
 		if(bGoodItemPour)
@@ -357,7 +357,7 @@ public class SpawnObjects : MonoBehaviour
 			// That slot, or a coin, gets about double the gap plus 0.01–0.04 s.
 			if((itemCount % 10 == 0 && (UnityEngine.Random.Range(100,200) <= 120)) || curItem == "Coin")
 			{
-				delay += ((float)UnityEngine.Random.Range(1, 5) * 0.01f) + itemSpawnDelayCur;
+				delay += (UnityEngine.Random.Range(1, 5) * 0.01f) + itemSpawnDelayCur;
 			}
 
 			if(bCheckpointSpawnDelay)
