@@ -164,8 +164,8 @@ public class SpawnObjects : MonoBehaviour
 
 		curTimer ++;
 		// Fill fraction, never below 0.005: curTimer 10 of timerMax 40 gives 0.25.
-		float coVal = Mathf.Max(0.005f, Mathf.InverseLerp(0, timerMax, curTimer));
-		timeBarMaterial.SetFloat("_Cutoff", coVal);
+		float cutoff = Mathf.Max(0.005f, Mathf.InverseLerp(0, timerMax, curTimer));
+		timeBarMaterial.SetFloat("_Cutoff", cutoff);
 
 		if(curTimer >= timerLimit && !bGoodItemPour)
 		{
